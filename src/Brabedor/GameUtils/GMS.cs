@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace Brabedor.GameUtils {
+    /// <summary>
+    /// The scene's game-manager object; manager is the GameManager on the camera.
+    /// </summary>
+    public class GMS : MonoBehaviour {
+        private static GMS _instance;
+        public GameManager manager;
+
+        void Awake() {
+            _instance = this;
+        }
+
+        /// <summary>
+        /// Null until some GMS has woken.
+        /// </summary>
+        public static GMS instance {
+            get { return _instance; }
+        }
+    }
+}
