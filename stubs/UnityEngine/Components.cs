@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine, which can't be had here and is not rebuilt: rendering, physics,
-// sound and UI components with only the members that src/, the start and the tests call. Nothing
-// is drawn, simulated or played: the values are kept for the code and the tests to read.
+// Stand-in for the Unity engine, which can't be had here: only what src/, example/ and tests/ call.
+// Nothing is drawn, simulated or heard: the values are kept to be read.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,27 +13,22 @@ public class Sprite : Object {
 }
 
 public class MaterialPropertyBlock {
-    internal Dictionary<string, object> values = new Dictionary<string, object>();
+    internal Dictionary<string, object> values = new();
 
     public void Clear() => values.Clear();
     public void SetTexture(string name, Texture value) => values[name] = value;
     public void SetFloat(string name, float value) => values[name] = value;
     public Texture GetTexture(string name) => values.GetValueOrDefault(name) as Texture;
-    public float GetFloat(string name) => values.GetValueOrDefault(name) as float? ?? 0f;
+    public float GetFloat(string name) => values.GetValueOrDefault(name) as float? ?? 0;
 }
 
 public class Renderer : Component {
     public Rendering.ShadowCastingMode shadowCastingMode;
     public bool receiveShadows;
-    Dictionary<string, object> block = new Dictionary<string, object>();
+    Dictionary<string, object> block = new();
 
-    public void SetPropertyBlock(MaterialPropertyBlock properties) {
-        block = new Dictionary<string, object>(properties.values);
-    }
-
-    public void GetPropertyBlock(MaterialPropertyBlock dest) {
-        dest.values = new Dictionary<string, object>(block);
-    }
+    public void SetPropertyBlock(MaterialPropertyBlock properties) => block = new(properties.values);
+    public void GetPropertyBlock(MaterialPropertyBlock dest) => dest.values = new(block);
 }
 
 public class SpriteRenderer : Renderer {
@@ -52,8 +46,7 @@ public class SphereCollider : Collider {
 }
 
 public struct RaycastHit {
-    public Vector3 point;
-    public Vector3 normal;
+    public Vector3 point, normal;
     public Collider collider;
 }
 
@@ -65,23 +58,16 @@ public struct LayerMask {
 }
 
 public static class Physics {
-    /// <summary>
-    /// The nearest enabled SphereCollider in layerMask within maxDistance, leaving out one
-    /// that the ray starts inside.
-    /// </summary>
+    // The nearest enabled SphereCollider in layerMask within maxDistance, but one the ray starts in.
     public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) {
         hitInfo = default;
         Vector3 d = direction.normalized;
-        foreach (SphereCollider s in Scene.all.OfType<SphereCollider>()) {
-            if (!s.enabled || (layerMask & (1 << s.gameObject.layer)) == 0)
-                continue;
+        foreach (SphereCollider s in Scene.all.OfType<SphereCollider>().Where(s => s.enabled && (layerMask & 1 << s.gameObject.layer) != 0)) {
             Vector3 oc = origin - s.transform.position;
             float b = oc.x * d.x + oc.y * d.y + oc.z * d.z;
             float c = oc.x * oc.x + oc.y * oc.y + oc.z * oc.z - s.radius * s.radius;
-            if (c < 0 || b * b < c)
-                continue;
             float t = -b - MathF.Sqrt(b * b - c);
-            if (t < 0 || t > maxDistance)
+            if (c < 0 || !(t >= 0 && t <= maxDistance))
                 continue;
             maxDistance = t;
             hitInfo.point = origin + d * t;
@@ -96,14 +82,10 @@ public class Rigidbody : Component {
     public float mass = 1;
     public Vector3 velocity;
 
-    public void AddForce(Vector3 force, ForceMode mode) {
-        velocity += force / mass;
-    }
+    public void AddForce(Vector3 force, ForceMode mode) => velocity += force / mass;
 }
 
-public enum ForceMode {
-    Impulse
-}
+public enum ForceMode { Impulse }
 
 public class Collider2D : Component { }
 
@@ -117,7 +99,5 @@ public class AudioSource : Behaviour {
     public AudioClip clip;
     public bool isPlaying { get; private set; }
 
-    public void Play() {
-        isPlaying = true;
-    }
+    public void Play() => isPlaying = true;
 }

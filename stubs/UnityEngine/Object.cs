@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine, which can't be had here and is not rebuilt: objects, the scene and
-// its frames, with only the members that src/, the start and the tests call.
-// Scene.PlayFrame is the stand-in's own: Unity has no such call, it plays frames by itself.
+// Stand-in for the Unity engine, which can't be had here: only what src/, example/ and tests/ call.
+// Scene.PlayFrame, which plays one frame, is the stand-in's own: Unity has no such call.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,27 +14,25 @@ public class Object {
     public static implicit operator bool(Object o) => o != null && !o.destroyed;
 
     public static T Instantiate<T>(T original) where T : Object {
-        Transform t = ((GameObject)(Object)original).transform;
+        Transform t = (original as GameObject).transform;
         return Instantiate(original, t.position, t.rotation);
     }
 
-    /// <summary>
-    /// Fields that point into the copied hierarchy point at the copy's parts; then Awake runs on it.
-    /// </summary>
+    // Fields that point into the copy's hierarchy point at its parts.
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
         var map = new Dictionary<Object, Object>();
-        GameObject copy = Copy((GameObject)(Object)original, map);
+        GameObject copy = Copy(original as GameObject, map);
         Scene.roots.Add(copy);
         copy.transform.localPosition = position;
         copy.transform.rotation = rotation;
         List<Component> parts = map.Values.OfType<Component>().ToList();
         foreach (Component c in parts)
             for (Type t = c.GetType(); t != typeof(Object); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                foreach (FieldInfo f in t.GetFields(Scene.Declared))
                     if (f.GetValue(c) is Object o && map.TryGetValue(o, out Object to))
                         f.SetValue(c, to);
         parts.ForEach(c => Scene.Call(c, "Awake"));
-        return (T)(Object)copy;
+        return copy as T;
     }
 
     static GameObject Copy(GameObject original, Dictionary<Object, Object> map) {
@@ -43,10 +40,11 @@ public class Object {
         map[original] = copy;
         copy.components = original.components.Select(c => {
             Component part = (Component)c.MemberwiseClone();
+            map[c] = part;
             part.gameObject = copy;
             part.started = false;
             Scene.all.Add(part);
-            return (Component)(map[c] = part);
+            return part;
         }).ToList();
         copy.transform = (Transform)map[original.transform];
         copy.transform.parentTransform = null;
@@ -58,7 +56,7 @@ public class Object {
     public static void Destroy(Object obj) {
         if (obj is GameObject g) {
             g.transform.siblings.Remove(g);
-            g.components.ForEach(c => Destroy(c));
+            g.components.ForEach(Destroy);
             g.transform.children.ToList().ForEach(Destroy);
         }
         Scene.all.Remove(obj as Component);
@@ -71,7 +69,7 @@ public class Object {
 }
 
 public class GameObject : Object {
-    internal List<Component> components = new List<Component>();
+    internal List<Component> components = new();
     public Transform transform { get; internal set; }
     public string tag = "Untagged";
     public int layer;
@@ -82,9 +80,7 @@ public class GameObject : Object {
         Scene.roots.Add(this);
     }
 
-    /// <summary>
-    /// A Transform, such as a RectTransform, takes the place of the one the object had.
-    /// </summary>
+    // A Transform, such as a RectTransform, replaces the object's own.
     public T AddComponent<T>() where T : Component, new() {
         T c = new T { gameObject = this };
         if (c is Transform t) {
@@ -120,22 +116,20 @@ public class Behaviour : Component {
 public class MonoBehaviour : Behaviour {
     public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
 
-    public void InvokeRepeating(string methodName, float time, float repeatRate) => Scene.After(time, this, () => Scene.Call(this, methodName), repeatRate);
+    public void InvokeRepeating(string methodName, float time, float repeatRate) =>
+        Scene.After(time, this, () => Scene.Call(this, methodName), repeatRate);
 
     public void CancelInvoke() => Scene.timers.RemoveAll(t => t.owner == this);
 }
 
-/// <summary>
-/// Keeps the local position; the world position adds the parents' up (no rotation or scale).
-/// </summary>
+// No rotation or scale reaches the children.
 public class Transform : Component {
     internal Transform parentTransform;
-    internal List<GameObject> children = new List<GameObject>();
+    internal List<GameObject> children = new();
     public Vector3 localPosition;
     public Quaternion rotation = Quaternion.identity;
 
-    public Transform parent { get => parentTransform; set => SetParent(value); }
-
+    public Transform parent => parentTransform;
     internal List<GameObject> siblings => parentTransform != null ? parentTransform.children : Scene.roots;
 
     public Vector3 position {
@@ -168,24 +162,21 @@ public struct Rect {
     public float width, height;
 }
 
-/// <summary>
-/// The scene's root objects and live components, in the order it got them, and its timers.
-/// </summary>
+// The root objects and live components, in the order the scene got them.
 public static class Scene {
-    internal static List<GameObject> roots = new List<GameObject>();
-    internal static List<Component> all = new List<Component>();
+    internal static List<GameObject> roots = new();
+    internal static List<Component> all = new();
     internal static List<(float at, int order, float repeat, MonoBehaviour owner, Action act)> timers = new();
+    internal const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
     static float now;
     static int order;
 
     internal static void After(float time, MonoBehaviour owner, Action act, float repeat = 0) => timers.Add((now + time, order++, repeat, owner, act));
 
-    /// <summary>
-    /// Calls the named method, private too, where the component's class or a base declares it.
-    /// </summary>
+    // Private methods too.
     internal static void Call(Component c, string method, params object[] args) {
         for (Type t = c.GetType(); t != null; t = t.BaseType) {
-            MethodInfo m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            MethodInfo m = t.GetMethod(method, Declared);
             if (m != null) {
                 m.Invoke(c, args);
                 return;
@@ -193,23 +184,19 @@ public static class Scene {
         }
     }
 
-    /// <summary>
-    /// Plays one frame of dt seconds: Start once before a component's first Update, then Update,
-    /// then the Invokes and Destroys that fall due, in the order they fall due.
-    /// </summary>
+    // Start before a component's first Update, then Update, then the Invokes and Destroys due.
     public static void PlayFrame(float dt) {
         Time.deltaTime = dt;
         List<Component> playing = all.Where(c => !(c is Behaviour b && !b.enabled)).ToList();
-        foreach (Component c in playing) {
-            if (c && !c.started) {
-                c.started = true;
+        foreach (Component c in playing.Where(c => !c.started)) {
+            c.started = true;
+            if (c)
                 Call(c, "Start");
-            }
         }
         playing.ForEach(c => { if (c) Call(c, "Update"); });
         now += dt;
         while (timers.Count > 0) {
-            var due = timers.OrderBy(t => t.at).ThenBy(t => t.order).First();
+            var due = timers.MinBy(t => (t.at, t.order));
             if (due.at > now)
                 break;
             timers.Remove(due);

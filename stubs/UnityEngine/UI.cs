@@ -1,9 +1,6 @@
-// Stand-in for the Unity engine, which can't be had here: the UI and rendering members that src/ calls.
+// Stand-in for the Unity engine, which can't be had here: only what src/, example/ and tests/ call.
 namespace UnityEngine.Rendering {
-    public enum ShadowCastingMode {
-        Off,
-        On
-    }
+    public enum ShadowCastingMode { Off, On }
 }
 
 namespace UnityEngine.UI {

@@ -12,9 +12,6 @@ namespace Brabedor.GameUtils {
             _instance = this;
         }
 
-        /// <summary>
-        /// Null until some GMS has woken.
-        /// </summary>
         public static GMS instance {
             get { return _instance; }
         }

@@ -2,18 +2,15 @@ using UnityEngine;
 
 namespace Brabedor.GameUtils {
     /// <summary>
-    /// Sits on the camera and shakes it.
+    /// On the camera. After ScreenShake each Update moves it off its resting place by a random
+    /// offset no longer than the shake, which starts at amount and falls by damping a second; at 0
+    /// the camera is back at rest.
     /// </summary>
     public class GameManager : MonoBehaviour {
         private float shake;
         private float shakeDamping;
         private Vector3 restPosition;
 
-        /// <summary>
-        /// From now on each Update moves the transform off its resting place by a random offset no
-        /// longer than the shake, which starts at amount and falls by damping each second; at 0 the
-        /// transform is back where it rested.
-        /// </summary>
         public void ScreenShake(float amount, float damping) {
             if (shake <= 0)
                 restPosition = transform.position;
