@@ -32,9 +32,9 @@ public class InventoryPanel : MonoBehaviour
 
     public void AddWeapon(string name, Sprite image) {
         InventoryItem go = GameObject.Instantiate(weaponInvItemPrefab).GetComponent<InventoryItem>();
-        go.SetItem(name, image);
         // set parent
         go.transform.SetParent(weaponPanel.transform);
+        go.SetItem(name, image);
     }
     /// <summary>
     /// Null until some panel's Awake has kept itself.

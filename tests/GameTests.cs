@@ -64,11 +64,14 @@ public class GameTests
         panel.weaponPanel = new GameObject("weapons");
         var icon = new Sprite();
         panel.AddWeapon("Rifle", icon);
+        panel.AddWeapon("Beam", null);
         List<InventoryItem> items = TakeAll<InventoryItem>();
-        Assert.Equal(2, items.Count);
+        Assert.Equal(3, items.Count);
         Assert.Same(panel.weaponPanel.transform, items[1].transform.parent);
         Assert.Equal("Rifle", items[1].nameText.text);
         Assert.Same(icon, items[1].itemImage.sprite);
+        Assert.Equal("0", items[1].hotkeyText.text);
+        Assert.Equal("1", items[2].hotkeyText.text);
     }
 
     [Fact]
