@@ -118,10 +118,11 @@ public class Weapon : EntityIO
     public void ProjectileFire(Vector2 targetXY)
     {
         GameObject go = GameObject.Instantiate(bulletPrefab, this.gameObject.transform.position, Quaternion.identity);
+        go.GetComponent<Rigidbody2D>().velocity = (targetXY - (Vector2)this.transform.position).normalized * projectileVelocity;
     }
 
     public void BeamFire(Vector2 targetXY) {
-
+        HitscanFire(targetXY);
     }
 
     public void HitscanFire(Vector2 targetXY) {

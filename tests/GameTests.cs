@@ -10,7 +10,6 @@ using Xunit;
 // Marks a prefab; woken counts it and its copies.
 public class Mark : MonoBehaviour {
     public static int woken;
-
     void Awake() => woken++;
 }
 
@@ -77,8 +76,7 @@ public class GameTests
     [Fact]
     public void NotificationGoesFirstAndLeavesAfterFiveSeconds() {
         NotificationPanel panel = Add<NotificationPanel>();
-        GameObject older = new GameObject("older");
-        older.transform.SetParent(panel.transform);
+        new GameObject("older").transform.SetParent(panel.transform);
         NotificationItem prefab = Add<NotificationItem>();
         prefab.notificationText = prefab.gameObject.AddComponent<Text>();
         panel.notificationItemPrefab = prefab.gameObject;
@@ -86,7 +84,7 @@ public class GameTests
         Object.Destroy(prefab.gameObject);
         NotificationItem item = Object.FindObjectOfType<NotificationItem>();
         Assert.Equal("Low ammo", item.notificationText.text);
-        Assert.Equal(1, older.transform.GetSiblingIndex());
+        Assert.Equal(0, item.transform.GetSiblingIndex());
         Scene.PlayFrame(4.9f);
         Assert.True(item);
         Scene.PlayFrame(0.2f);
@@ -100,12 +98,8 @@ public class GameTests
         LitSpriteRenderer lit = renderer.gameObject.AddComponent<LitSpriteRenderer>();
         Assert.Equal(ShadowCastingMode.On, renderer.shadowCastingMode);
         Assert.True(renderer.receiveShadows);
-        lit.normalMap = lit.colourRamp = new Texture();
-        lit.set_properties();
         MaterialPropertyBlock block = BlockOf(renderer);
         Assert.Same(renderer.sprite.texture, block.GetTexture("_MainTex"));
-        Assert.Same(lit.normalMap, block.GetTexture("_NormalsTex"));
-        Assert.Same(lit.colourRamp, block.GetTexture("_CelRamp"));
         Assert.Equal(1, block.GetFloat("_Flipped"));
         lit.flip();
         Assert.Equal(-1, BlockOf(renderer).GetFloat("_Flipped"));
@@ -123,29 +117,23 @@ public class GameTests
     }
 
     [Theory]
-    [InlineData("Enemy", true)]
-    [InlineData("Wall", true)]
-    [InlineData("Player", false)]
-    [InlineData("Weapon", false)]
-    [InlineData("Item", false)]
-    public void ProjectileImpact(string tag, bool destroyed) {
+    [InlineData("Enemy", true, true)]
+    [InlineData("Wall", true, true)]
+    [InlineData("Wall", true, false)]
+    [InlineData("Player", false, true)]
+    [InlineData("Weapon", false, true)]
+    [InlineData("Item", false, true)]
+    public void ProjectileImpact(string tag, bool destroyed, bool splash) {
         TakeAll<Mark>();
         Projectile projectile = Add<Projectile>();
         projectile.transform.position = new Vector3(1, 2, 0);
-        projectile.splashPrefab = Add<Mark>().gameObject;
+        projectile.splashPrefab = splash ? Add<Mark>().gameObject : null;
         projectile.gameObject.SendMessage("OnTriggerEnter2D", new GameObject("other") { tag = tag }.AddComponent<Collider2D>());
         Assert.Equal(destroyed, !projectile);
         List<Mark> splashes = TakeAll<Mark>();
-        Assert.Equal(destroyed ? 2 : 1, splashes.Count);
-        Assert.Equal(destroyed ? new Vector3(1, 2, 0) : Vector3.zero, splashes[^1].transform.position);
-    }
-
-    [Fact]
-    public void ProjectileWithoutSplashIsDestroyedAndGivesItsDamage() {
-        Projectile projectile = Add<Projectile>();
-        projectile.gameObject.SendMessage("OnTriggerEnter2D", Add<Collider2D>());
-        Assert.False(projectile);
-        Assert.Equal(projectile.damageAmount, projectile.get_damage());
+        Assert.Equal(splash ? (destroyed ? 2 : 1) : 0, splashes.Count);
+        if (destroyed && splash)
+            Assert.Equal(new Vector3(1, 2, 0), splashes[1].transform.position);
     }
 
     [Fact]

@@ -13,9 +13,9 @@ public class WeaponTests
 
     public WeaponTests() {
         TakeAll<Outlord>();
+        TakeAll<GMS>();
         TakeAll<Mark>();
         holder = Add<Outlord>("Ann");
-        holder.playerName = "Ann";
         camera = Add<GameManager>("camera");
         camera.transform.position = new Vector3(0, 0, -10);
         Add<GMS>().manager = camera;
@@ -77,18 +77,34 @@ public class WeaponTests
     }
 
     [Theory]
-    [InlineData(8, 10f, 2f, 80f)]
-    [InlineData(9, 10f, 2f, 100f)]
-    [InlineData(8, 102f, 2f, 100f)]
-    [InlineData(8, 10f, 0f, 60f)]
-    public void HitscanNeedsLayerMaskRangeAndFireRate(int layer, float distance, float fireRate, float health) {
+    [InlineData(WeaponType.Hitscan, 8, 10f, 2f, 80f)]
+    [InlineData(WeaponType.Hitscan, 9, 10f, 2f, 100f)]
+    [InlineData(WeaponType.Hitscan, 8, 102f, 2f, 100f)]
+    [InlineData(WeaponType.Hitscan, 8, 10f, 0f, 60f)]
+    [InlineData(WeaponType.Beam, 8, 10f, 2f, 60f)]
+    public void ShotsNeedLayerMaskRangeAndFireRateButBeamsNoRate(WeaponType type, int layer, float distance, float fireRate, float health) {
         bot.gameObject.layer = layer;
         bot.transform.position = new Vector3(0, 0, distance);
         weapon.fireRate = fireRate;
-        PickUp(WeaponType.Hitscan);
+        PickUp(type);
         weapon.OnFire(new Vector2(0, distance));
         weapon.OnFire(new Vector2(0, distance));
         Assert.Equal(health, bot.health);
         Assert.Equal(1 + (100 - health) / 20, TakeAll<Mark>().Count);
+    }
+
+    [Fact]
+    public void ProjectileShotLeavesOneBulletMovingToTheTarget() {
+        Rigidbody2D prefab = Add<Rigidbody2D>("bullet");
+        prefab.transform.position = new Vector3(7, 7, 7);
+        weapon.bulletPrefab = prefab.gameObject;
+        PickUp(WeaponType.Projectile);
+        weapon.OnFire(new Vector2(3, 4));
+        weapon.OnFire(new Vector2(3, 4));
+        List<Rigidbody2D> bullets = TakeAll<Rigidbody2D>();
+        Assert.Equal(2, bullets.Count);
+        Assert.Equal(Vector3.zero, bullets[1].transform.position);
+        Assert.Equal(6, bullets[1].velocity.x, 3);
+        Assert.Equal(8, bullets[1].velocity.y, 3);
     }
 }
