@@ -1,5 +1,4 @@
-// The start does the host's part: one scene in code (prefabs as GameObjects, art and sound blank),
-// frames played through the engine stand-in, and the calls of the player, 2D physics and the game.
+// The start: the host's part, one scene in code played through the engine stand-in.
 using Brabedor.GameUtils;
 using UnityEngine;
 using UnityEngine.UI;

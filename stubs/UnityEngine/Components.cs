@@ -58,7 +58,7 @@ public struct LayerMask {
 }
 
 public static class Physics {
-    // The nearest enabled SphereCollider in layerMask within maxDistance, but one the ray starts in.
+    // The nearest, but one the ray starts in.
     public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) {
         hitInfo = default;
         Vector3 d = direction.normalized;

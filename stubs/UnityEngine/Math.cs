@@ -38,11 +38,9 @@ public struct Quaternion {
 
     public static Quaternion identity => new() { q = N.Quaternion.Identity };
 
-    // Degrees, turned about z, then x, then y.
     public static Quaternion Euler(float x, float y, float z) =>
         new() { q = N.Quaternion.CreateFromYawPitchRoll(y * MathF.PI / 180, x * MathF.PI / 180, z * MathF.PI / 180) };
 
-    // Its z axis along forward, its y axis as near (0, 1, 0) as it goes.
     public static Quaternion LookRotation(Vector3 forward) =>
         new() { q = N.Quaternion.CreateFromRotationMatrix(N.Matrix4x4.CreateWorld(default, new N.Vector3(-forward.x, -forward.y, -forward.z), N.Vector3.UnitY)) };
 

@@ -28,7 +28,7 @@ public class Object {
         List<Component> parts = map.Values.OfType<Component>().ToList();
         foreach (Component c in parts)
             for (Type t = c.GetType(); t != typeof(Object); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(Scene.Declared))
+                foreach (FieldInfo f in t.GetFields(Scene.Any | BindingFlags.DeclaredOnly))
                     if (f.GetValue(c) is Object o && map.TryGetValue(o, out Object to))
                         f.SetValue(c, to);
         parts.ForEach(c => Scene.Call(c, "Awake"));
@@ -167,22 +167,14 @@ public static class Scene {
     internal static List<GameObject> roots = new();
     internal static List<Component> all = new();
     internal static List<(float at, int order, float repeat, MonoBehaviour owner, Action act)> timers = new();
-    internal const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+    internal const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
     static float now;
     static int order;
 
     internal static void After(float time, MonoBehaviour owner, Action act, float repeat = 0) => timers.Add((now + time, order++, repeat, owner, act));
 
-    // Private methods too.
-    internal static void Call(Component c, string method, params object[] args) {
-        for (Type t = c.GetType(); t != null; t = t.BaseType) {
-            MethodInfo m = t.GetMethod(method, Declared);
-            if (m != null) {
-                m.Invoke(c, args);
-                return;
-            }
-        }
-    }
+    // Private methods too, but not a base class's private one.
+    internal static void Call(Component c, string method, params object[] args) => c.GetType().GetMethod(method, Any)?.Invoke(c, args);
 
     // Start before a component's first Update, then Update, then the Invokes and Destroys due.
     public static void PlayFrame(float dt) {

@@ -8,8 +8,16 @@ namespace Brabedor.GameUtils {
         private static GMS _instance;
         public GameManager manager;
 
+        /// <summary>
+        /// Keeps only the GMS that FindObjectOfType returns, as InventoryPanel does.
+        /// </summary>
         void Awake() {
-            _instance = this;
+            GMS tempInstance = GameObject.FindObjectOfType<GMS>();
+            if (tempInstance != this) {
+                GameObject.Destroy(this.gameObject);
+            } else {
+                _instance = tempInstance;
+            }
         }
 
         public static GMS instance {

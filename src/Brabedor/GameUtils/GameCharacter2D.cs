@@ -4,6 +4,5 @@ namespace Brabedor.GameUtils {
     /// <summary>
     /// The base of the game's characters, such as Outlord.
     /// </summary>
-    public class GameCharacter2D : MonoBehaviour {
-    }
+    public class GameCharacter2D : MonoBehaviour { }
 }

@@ -2,9 +2,8 @@ using UnityEngine;
 
 namespace Brabedor.GameUtils {
     /// <summary>
-    /// On the camera. After ScreenShake each Update moves it off its resting place by a random
-    /// offset no longer than the shake, which starts at amount and falls by damping a second; at 0
-    /// the camera is back at rest.
+    /// On the camera. After ScreenShake each Update moves it off its rest by a random offset up to
+    /// the shake, which falls from amount by damping a second; at 0 it is back at rest.
     /// </summary>
     public class GameManager : MonoBehaviour {
         private float shake;
