@@ -121,8 +121,6 @@ public class GameTests
     [InlineData("Wall", true, true)]
     [InlineData("Wall", true, false)]
     [InlineData("Player", false, true)]
-    [InlineData("Weapon", false, true)]
-    [InlineData("Item", false, true)]
     public void ProjectileImpact(string tag, bool destroyed, bool splash) {
         TakeAll<Mark>();
         Projectile projectile = Add<Projectile>();

@@ -155,11 +155,11 @@ public class Transform : Component {
 
 public class RectTransform : Transform {
     public Vector2 sizeDelta;
-    public Rect rect => new Rect { width = sizeDelta.x, height = sizeDelta.y };
+    public Rect rect => new Rect { width = sizeDelta.x };
 }
 
 public struct Rect {
-    public float width, height;
+    public float width;
 }
 
 // The root objects and live components, in the order the scene got them.
