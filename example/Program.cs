@@ -22,6 +22,7 @@ Weapon rifle = Add<AudioSource>("Rifle").gameObject.AddComponent<Weapon>();
 rifle.weaponIcon = sprite;
 rifle.layerMask = 1 << 8;
 rifle.baseDamage = 25;
+rifle.ammoClip = 30;
 rifle.triggerCollider = rifle.gameObject.AddComponent<SphereCollider>();
 rifle.hitEffectPrefab = new GameObject("Hit Effect");
 

@@ -86,13 +86,14 @@ public class Weapon : EntityIO
     }
 
     /// <summary>
-    /// Beam weapons fire on every call. Hitscan and projectile shots are limited to fireRate per
-    /// second, and 0 means no limit; e.g. fireRate 4 needs more than 0.25 s since the last shot.
+    /// A shot uses a round; beams fire on every call. Hitscan and projectile shots are limited to
+    /// fireRate per second, and 0 means no limit; e.g. fireRate 4 needs more than 0.25 s since the
+    /// last shot.
     /// </summary>
     public void OnFire(Vector2 targetXY)
     {
         bool fired = false;
-        if (ammoClip >= 0) {
+        if (ammoClip > 0) {
             if (weaponType == WeaponType.Beam) {
                 BeamFire(targetXY);
                 fired = true;
@@ -107,6 +108,7 @@ public class Weapon : EntityIO
             }
             // Only the local owner's screen shakes; the shot sound plays for every shot.
             if (fired) {
+                ammoClip--;
                 if(owner.isLocal)
                     GMS.instance.manager.ScreenShake(shotScreenShake, shotScreenShakeDamping);
                 audioSource.clip = shootFX;

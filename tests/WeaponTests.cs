@@ -34,6 +34,7 @@ public class WeaponTests
         weapon.shootFX = new AudioClip();
         weapon.baseDamage = 20;
         weapon.fireRate = 2;
+        weapon.ammoClip = 2;
         weapon.layerMask = 1 << 8;
     }
 
@@ -82,11 +83,12 @@ public class WeaponTests
     [InlineData(WeaponType.Hitscan, 8, 102f, 2f, 100f)]
     [InlineData(WeaponType.Hitscan, 8, 10f, 0f, 60f)]
     [InlineData(WeaponType.Beam, 8, 10f, 2f, 60f)]
-    public void ShotsNeedLayerMaskRangeAndFireRateButBeamsNoRate(WeaponType type, int layer, float distance, float fireRate, float health) {
+    public void ShotsNeedLayerMaskRangeFireRateAndAmmoButBeamsNoRate(WeaponType type, int layer, float distance, float fireRate, float health) {
         bot.gameObject.layer = layer;
         bot.transform.position = new Vector3(0, 0, distance);
         weapon.fireRate = fireRate;
         PickUp(type);
+        weapon.OnFire(new Vector2(0, distance));
         weapon.OnFire(new Vector2(0, distance));
         weapon.OnFire(new Vector2(0, distance));
         Assert.Equal(health, bot.health);
