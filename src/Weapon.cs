@@ -147,6 +147,7 @@ public class Weapon : EntityIO
     public void be_dropped(GameCharacter2D d) {
         this.transform.SetParent(previousParent);
         Debug.Log(this.gameObject.name + " was dropped");
+        triggerCollider.enabled = true;
         timeSinceDropped = 0;
     }
 

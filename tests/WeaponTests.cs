@@ -56,6 +56,7 @@ public class WeaponTests
         Assert.True(audio.isPlaying);
         weapon.be_dropped(holder);
         Assert.Same(rack.transform, weapon.transform.parent);
+        Assert.True(weapon.triggerCollider.enabled);
     }
 
     [Theory]
