@@ -132,7 +132,7 @@ public class Weapon : EntityIO
         float distance = 100.0f;
         // The y term is always zero, so the ray runs flat on the XZ plane, with targetXY.y used as
         // world z.
-        Vector3 dir = new Vector3(targetXY.x - this.transform.position.x, this.transform.position.y - this.transform.position.y, targetXY.y - this.transform.position.z).normalized;
+        Vector3 dir = new Vector3(targetXY.x - this.transform.position.x, 0, targetXY.y - this.transform.position.z).normalized;
         // Only colliders in layerMask within 100 units count.
         if (Physics.Raycast(this.transform.position, dir, out hit, distance, layerMask)) {
             // The effect faces along the surface normal, turned -90 degrees about y.
