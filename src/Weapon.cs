@@ -136,7 +136,7 @@ public class Weapon : EntityIO
         // Only colliders in layerMask within 100 units count.
         if (Physics.Raycast(this.transform.position, dir, out hit, distance, layerMask)) {
             // The effect faces along the surface normal, turned -90 degrees about y.
-            GameObject go = GameObject.Instantiate(hitEffectPrefab, hit.point, Quaternion.LookRotation(hit.normal) * Quaternion.Euler(0, -90, 0));
+            GameObject.Instantiate(hitEffectPrefab, hit.point, Quaternion.LookRotation(hit.normal) * Quaternion.Euler(0, -90, 0));
             OnHitObject(hit.collider.gameObject, dir);
         }
     }
